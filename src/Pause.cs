@@ -34,7 +34,7 @@ public class Pause : MonoBehaviour
 		MainCanvas = GameObject.Find("Canvas").gameObject;
 		bgRectTran = PauseMenu.transform.Find ("bg").GetComponent<RectTransform> ();
 		NativeAdX = bgRectTran.position.x / MainCanvas.GetComponent<CanvasScaler> ().referenceResolution.x  * MainCanvas.GetComponent<RectTransform> ().sizeDelta.x;
-		NativeAdY = bgRectTran.position.x / MainCanvas.GetComponent<CanvasScaler> ().referenceResolution.y * MainCanvas.GetComponent<RectTransform> ().sizeDelta.y;
+		NativeAdY = bgRectTran.position.y / MainCanvas.GetComponent<CanvasScaler> ().referenceResolution.y * MainCanvas.GetComponent<RectTransform> ().sizeDelta.y;
 		bgHeight = bgRectTran.sizeDelta.y;
 		// Background width is derived from its height at 4:3; a height of 600 gives a width of
 		// 800.

@@ -36,7 +36,7 @@ public class UIDropDownItem : MonoBehaviour
         // Stored before the switch, because the next line reads the language back from
         // PlayerPrefs.
         PlayerPrefs.SetInt("Languages", dropdownItem.value);
-        I2.Loc.LocalizationManager.CurrentLanguage = PlayerPrefs.GetInt("Languages") == 0 ? "English" : " Chinese";
+        I2.Loc.LocalizationManager.CurrentLanguage = PlayerPrefs.GetInt("Languages") == 0 ? "English" : "Chinese";
         PlayerPrefs.Save();
     }
 }
