@@ -51,8 +51,6 @@ namespace UnityEngine.SceneManagement
                 _async.progress = 0.9f;
                 return;
             }
-            if (_async != null)
-                _async.progress = 1f;
             _active = new Scene { name = _pending };
             Reset();
             GameObject.UnloadAll();
