@@ -149,7 +149,7 @@ public class AdBase : IAd
 
     public bool HasNative(string pageType)
     {
-        return CallMethod<bool>("HasNative");
+        return CallMethod<bool>("HasNative", pageType);
     }
 
     public void HideNative()

@@ -322,9 +322,11 @@ public class JobTests : GameTest
         AndroidJavaObject.Activity.Answers["HasVideo"] = true;
         Assert.True(ad.HasVideo(AlneNorAd.PAGE_MAIN));
         Assert.False(ad.HasInterstitial(AlneNorAd.PAGE_MAIN));
+        ad.HasNative(AlneNorAd.PAGE_PAUSE);
         Assert.True(Called("HideBanner"));
         Assert.True(Called("ShowVideo", 1, AlneNorAd.PAGE_MAIN));
         Assert.True(Called("HasVideo", AlneNorAd.PAGE_MAIN));
+        Assert.True(Called("HasNative", AlneNorAd.PAGE_PAUSE));
     }
 
     [Fact]
