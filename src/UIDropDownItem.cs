@@ -21,7 +21,6 @@ public class UIDropDownItem : MonoBehaviour
         for (int i = 0; i < items.Length; i++)
         {
             Dropdown.OptionData option = new Dropdown.OptionData();
-            Dropdown.DropdownEvent listener = new Dropdown.DropdownEvent();
             option.text = items[i];
             dropdownItem.options.Add(option);
         }

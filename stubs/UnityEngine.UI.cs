@@ -70,10 +70,6 @@ namespace UnityEngine.UI
         {
             public string text;
         }
-
-        public class DropdownEvent
-        {
-        }
     }
 
     public class CanvasScaler : MonoBehaviour
