@@ -45,7 +45,7 @@ public class Shop : MonoBehaviour
             AdManager.instance.PlayVideo(AdManager.VEDIO_CUSTOM_ADDMONEY, AlneNorAd.PAGE_MAIN,
                (succ) =>
                {
-                   PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + 300); //加一点金币
+                   PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + watchVedioGold); //加一点金币
                    txt_gold.text = PlayerPrefs.GetInt("Coins") + "";
                    this.gameObject.SetActive(false); //关掉它
                    diaLogObj.SetActive(true); //出现一个提示
