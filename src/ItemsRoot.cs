@@ -4,32 +4,32 @@ using UnityEngine;
 
 public class ItemsRoot : MonoBehaviour
 {
-	private UnityEngine.Vector3 _originalLocalPos;
+	private Vector3 _originalLocalPos;
 
-	private UnityEngine.Vector3 _originalLoaclAngle;
+	private Vector3 _originalLoaclAngle;
 
 	private Item[] Items;
 	
-	private UnityEngine.Transform _originalParent;
+	private Transform _originalParent;
 
 	/// <summary>
 	/// Records the starting local pose and parent once; RecoverItemsPos relies on these values.
 	/// </summary>
 	private void Awake()
 	{
-		this._originalLocalPos = base.transform.localPosition;
-		this._originalLoaclAngle = base.transform.localEulerAngles;
-		this._originalParent = base.transform.parent;
-		this.Items = base.gameObject.GetComponentsInChildren<Item>();
+		this._originalLocalPos = transform.localPosition;
+		this._originalLoaclAngle = transform.localEulerAngles;
+		this._originalParent = transform.parent;
+		this.Items = gameObject.GetComponentsInChildren<Item>();
 	}
 
 	public void RecoverItemsPos()
 	{	
         // Reparent first so the stored local position and angles apply relative to the original
         // parent.
-        base.transform.SetParent(_originalParent);
-        base.transform.localPosition = new Vector3(_originalLocalPos.x ,_originalLocalPos.y,_originalLocalPos.z);
-        base.transform.localEulerAngles = this._originalLoaclAngle;
+        transform.SetParent(_originalParent);
+        transform.localPosition = _originalLocalPos;
+        transform.localEulerAngles = this._originalLoaclAngle;
 		for (int i = 0; i < this.Items.Length; i++)
 		{
 			this.Items[i].RecoverItem();
