@@ -31,7 +31,7 @@ public class Pause : MonoBehaviour
 	
 	void Start ()
 	{
-		MainCanvas = GameObject.Find("Canvas").gameObject;
+		MainCanvas = GameObject.Find("Canvas");
 		bgRectTran = PauseMenu.transform.Find ("bg").GetComponent<RectTransform> ();
 		NativeAdX = bgRectTran.position.x / MainCanvas.GetComponent<CanvasScaler> ().referenceResolution.x  * MainCanvas.GetComponent<RectTransform> ().sizeDelta.x;
 		NativeAdY = bgRectTran.position.y / MainCanvas.GetComponent<CanvasScaler> ().referenceResolution.y * MainCanvas.GetComponent<RectTransform> ().sizeDelta.y;

@@ -33,7 +33,7 @@ public class Shop : MonoBehaviour
     {
         //打开面板
         Debug.Log("打开观看 视频面板 ");
-        WatchForFreeGold_shopPanel.gameObject.SetActive(true);
+        WatchForFreeGold_shopPanel.SetActive(true);
     }
     
     public  void OnClickSure()
