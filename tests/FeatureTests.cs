@@ -5,8 +5,8 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of ../shared/JOBS.md, through the scenes as the example builds them.</summary>
-public class JobTests : GameTest
+/// <summary>One test a feature of the game, through the scenes as the example builds them.</summary>
+public class FeatureTests : GameTest
 {
     [Fact]
     public void LevelSelectShowsCoinsLocksAndStartsTheClickedLevel()
